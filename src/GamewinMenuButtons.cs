@@ -40,11 +40,10 @@ public class GamewinMenuButtons : MonoBehaviour {
 		}
 		else
 		{
-		// Unlike the Level7 path, this one leaves resetValues uncalled, so any other static state
-		// carries into the next level.
 		StaticVariables.NoofAnimalsDied=0;
 		StaticVariables.isObjectiveSuccess = false;
 		StaticVariables.isGameOver = false;
+		StaticVariables.resetValues();
 		Application.LoadLevel("LevelSelection");
 		}
 	}

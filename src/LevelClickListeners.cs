@@ -224,9 +224,11 @@ public class LevelClickListeners : MonoBehaviour {
 	private void Level7UpClickListener(GameObject sender)
 	{
 		int unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");  
-            // Unlike the other levels, Level7 loads with no unlock check.
+		if(7<=unlockedLevels)
+		{
             PlayerPrefs.SetInt("SelectedLevel",7);
 		Application.LoadLevel("Level7");
+		}
 	}
 
 }
