@@ -52,7 +52,7 @@ namespace UnityEngine
 			foreach (var t in timers.Where(t => t.Item1 <= Time.now + 1e-5 && t.Item2 < Time.frameCount).ToList())
 			{
 				timers.Remove(t);
-				if (t.Item4 == null || (t.Item4 && t.Item4.gameObject)) t.Item3();
+				if (t.Item4 == null || t.Item4) t.Item3();
 			}
 			Triggers();
 			Each("LateUpdate");

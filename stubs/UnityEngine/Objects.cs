@@ -11,8 +11,12 @@ namespace UnityEngine
 		public string name;
 		internal bool destroyed;
 
-		/// <summary>As in Unity, a destroyed object reads as false.</summary>
-		public static implicit operator bool(Object o) { return o != null && !o.destroyed; }
+		/// <summary>As in Unity, a destroyed object, or a component of one, reads as false.</summary>
+		public static implicit operator bool(Object o)
+		{
+			var c = o as Component;
+			return o != null && !o.destroyed && (c == null || !c.gameObject.destroyed);
+		}
 		public override string ToString() { return name; }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
