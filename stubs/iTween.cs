@@ -1,6 +1,6 @@
 // Replacement for the iTween tween script: only the calls that the game's scripts make, written from those calls.
 // Each tween is a script on the target that turns, scales or faces it over the frames; a new tween of the same
-// kind on an object replaces the running one.
+// kind on an object replaces the running one, unless it heads for the same end.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -45,7 +45,13 @@ public class iTween : MonoBehaviour
 	static void Begin(GameObject target, string kind, Vector3 from, Vector3 to, float time, Hashtable args)
 	{
 		foreach (var old in target.GetComponents<iTween>())
-			if (old.kind == kind) { old.enabled = false; Destroy(old); }
+		{
+			if (old.kind != kind || !old.enabled) continue;
+			// The same call again, as a held button makes each frame, lets the running tween go on.
+			if (old.to == to && kind != "rotate") return;
+			old.enabled = false;
+			Destroy(old);
+		}
 		var tween = target.AddComponent<iTween>();
 		tween.kind = kind; tween.from = from; tween.to = to; tween.time = time;
 		tween.delay = Get(args, "delay", 0);
