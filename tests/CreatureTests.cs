@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,8 +14,9 @@ public class CreatureTests : GameTest
 		return m;
 	}
 
-	/// <summary>A creature at z on the player's line, with a trigger box, a NavMeshAgent and its clips.</summary>
-	static T Beast<T>(float z, params string[] clips) where T : Component, new()
+	/// <summary>A creature at z on the player's line, with a trigger box, a NavMeshAgent and its clips, and the
+	/// fields that its scene sets, by name.</summary>
+	static T Beast<T>(MainScript m, float z, params string[] clips) where T : Component, new()
 	{
 		var b = Scenes.Obj("Beast");
 		b.transform.position = new Vector3(0, 0, z);
@@ -22,7 +25,12 @@ public class CreatureTests : GameTest
 		box.size = new Vector3(3, 3, 3);
 		box.isTrigger = true;
 		b.AddComponent<NavMeshAgent>();
-		return b.AddComponent<T>();
+		var script = b.AddComponent<T>();
+		var fields = new Dictionary<string, object> { { "Source", m.Player }, { "SideCamera", Scenes.Obj("Side") },
+			{ "MainCamera", Find("Main Camera") }, { "Controls", m.Controls }, { "AttackButton", m.AttackButton }, { "Bars", m.Bars },
+			{ "Skip", m.Skip }, { "EnemyHuntPos", Find("HuntPos").transform }, { "Red", Scenes.Obj("Bar") } };
+		foreach (var f in typeof(T).GetFields().Where(f => fields.ContainsKey(f.Name))) f.SetValue(script, fields[f.Name]);
+		return script;
 	}
 
 	static GameObject Stick<T>() where T : Component, new()
@@ -88,14 +96,7 @@ public class CreatureTests : GameTest
 	public void CrocodileChasesBitesAndDiesOnTheSecondAttack()
 	{
 		var m = Hunt();
-		var c = Beast<CrocodileBehaviour>(12, "idle", "run", "attack", "death");
-		c.EnemyHuntPos = Find("HuntPos").transform;
-		c.Red = Scenes.Obj("CrocodileBar");
-		c.MainCamera = Find("Main Camera");
-		c.Controls = m.Controls;
-		c.AttackButton = m.AttackButton;
-		c.Bars = m.Bars;
-		c.Skip = m.Skip;
+		var c = Beast<CrocodileBehaviour>(m, 12, "idle", "run", "attack", "death");
 		Host.Frame();
 		Assert.Equal(c.EnemyHuntPos.position, c.GetComponent<NavMeshAgent>().destination);
 		Host.Run(1);
@@ -158,12 +159,7 @@ public class CreatureTests : GameTest
 	public void ElephantAttacksANearPlayerAndDiesAfterFourClawHits()
 	{
 		var m = Hunt();
-		var e = Beast<ElephantBehavior>(2, "idle", "TuskComboAttack", "death");
-		e.Source = m.Player;
-		e.SideCamera = Scenes.Obj("Side");
-		e.MainCamera = Find("Main Camera");
-		e.Controls = m.Controls;
-		e.Bars = m.Bars;
+		var e = Beast<ElephantBehavior>(m, 2, "idle", "TuskComboAttack", "death");
 		Host.Frame();
 		Assert.Equal(4990, StaticVariables.mHealth);
 		Assert.True(e.animation.IsPlaying("TuskComboAttack"));
@@ -191,12 +187,7 @@ public class CreatureTests : GameTest
 	public void SoundingElephantIsHitAgainEveryThreeSecondsInside()
 	{
 		var m = Hunt();
-		var e = Beast<ElephantBehavior1>(2, "idle", "TuskComboAttack", "death");
-		e.Source = m.Player;
-		e.SideCamera = Scenes.Obj("Side");
-		e.MainCamera = Find("Main Camera");
-		e.Controls = m.Controls;
-		e.Bars = m.Bars;
+		var e = Beast<ElephantBehavior1>(m, 2, "idle", "TuskComboAttack", "death");
 		Host.Frame();
 		Assert.True(Playing("ElephantClip"));
 		Assert.Equal(4980, StaticVariables.mHealth);
@@ -219,15 +210,10 @@ public class CreatureTests : GameTest
 	public void ChargingElephantBitesWithItsTrailAndDiesInSlowMotion()
 	{
 		var m = Hunt();
-		var e = Beast<ElephantMovement>(15, "idle", "run", "attack", "death");
-		e.Red = Scenes.Obj("ElephantBar");
+		var e = Beast<ElephantMovement>(m, 15, "idle", "run", "attack", "death");
 		e.HeadTrail = Scenes.Obj("Trail");
 		var trail = e.HeadTrail.AddComponent<TrailRenderer>();
 		trail.enabled = false;
-		e.Controls = m.Controls;
-		e.AttackButton = m.AttackButton;
-		e.Bars = m.Bars;
-		e.Skip = m.Skip;
 		e.HealthDecrement = 100;
 		e.PlayerHealthDecrement = 50;
 		Host.Frame();
