@@ -58,7 +58,7 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component, new() { return Attach(new T()); }
 		public Component AddComponent(string type)
 		{
-			var t = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).First(x => x.Name == type && typeof(Component).IsAssignableFrom(x));
+			var t = typeof(Component).Assembly.GetTypes().First(x => x.Name == type && typeof(Component).IsAssignableFrom(x));
 			return Attach((Component)Activator.CreateInstance(t));
 		}
 		public T GetComponent<T>() where T : Component { return components.OfType<T>().FirstOrDefault(); }
