@@ -264,7 +264,7 @@ namespace UnityEngine
 	public class Renderer : Behaviour
 	{
 		Material mat;
-		public Material material { get { return mat ?? (mat = new Material()); } set { mat = value; } }
+		public Material material { get { return mat ?? (mat = new Material()); } }
 	}
 
 	public class SpriteRenderer : Renderer { public Sprite sprite; }

@@ -128,6 +128,5 @@ namespace UnityEngine
 		internal static System.Random rng = new System.Random();
 		/// <summary>The int form leaves out max, as Unity's does.</summary>
 		public static int Range(int min, int max) { return rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 	}
 }
