@@ -139,7 +139,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance)
 		{
 			hit = new RaycastHit { distance = float.MaxValue };
-			foreach (var c in Host.Live().SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled))
+			foreach (var c in Host.Colliders())
 			{
 				float near = 0, far = distance;
 				Vector3 min = c.Min, max = c.Max;
@@ -162,8 +162,9 @@ namespace UnityEngine
 	{
 		public bool isTrigger;
 		public Vector3 size = Vector3.one;
-		internal Vector3 Min { get { return transform.position - Vector3.Scale(size, transform.lossyScale) / 2; } }
-		internal Vector3 Max { get { return transform.position + Vector3.Scale(size, transform.lossyScale) / 2; } }
+		Vector3 half { get { return Vector3.Scale(size, transform.lossyScale) / 2; } }
+		internal Vector3 Min { get { return transform.position - half; } }
+		internal Vector3 Max { get { return transform.position + half; } }
 		internal bool Overlaps(Collider o)
 		{
 			Vector3 a = Min, b = Max, c = o.Min, d = o.Max;

@@ -17,6 +17,7 @@ namespace UnityEngine
 		internal static string pending;
 
 		internal static IEnumerable<GameObject> Live() { return objects.Where(g => g.activeInHierarchy); }
+		internal static List<Collider> Colliders() { return Live().SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList(); }
 		static List<MonoBehaviour> Scripts() { return Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList(); }
 		internal static void Later(float due, Action run, MonoBehaviour owner = null, int frame = -1) { timers.Add(Tuple.Create(due, frame, run, owner)); }
 
@@ -110,7 +111,7 @@ namespace UnityEngine
 		/// A pair whose collider is switched off or gone is dropped without a message.</summary>
 		static void Triggers()
 		{
-			var cols = Live().SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+			var cols = Colliders();
 			var now = new HashSet<Tuple<Collider, Collider>>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = i + 1; j < cols.Count; j++)
