@@ -65,11 +65,7 @@ public class LevelSelctionClickListener : MonoBehaviour
 		GssAdSdk.MelrovikAds.onApplicationQuit();	
 	}
 	
-	/// <summary>
-	/// Unity's built-in callback is OnApplicationPause; this lower-case name is a different method,
-	/// so Unity never calls it on pause.
-	/// </summary>
-	void onApplicationPause(bool isPaused){
+	void OnApplicationPause(bool isPaused){
 		GssAdSdk.MelrovikAds.onApplicationPause(isPaused);
 	}
 	

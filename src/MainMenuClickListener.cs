@@ -59,7 +59,7 @@ public class MainMenuClickListener :GSSNetworkHandlerDelegate{
 		MelrovikAds.onApplicationQuit();	
 	}
 	
-	void onApplicationPause(bool isPaused){
+	void OnApplicationPause(bool isPaused){
 		MelrovikAds.onApplicationPause(isPaused);
 	}
 	

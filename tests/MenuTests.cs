@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using GssAdSdk;
 using GSSAndroidInApp;
 using UnityEngine;
@@ -28,6 +29,9 @@ public class MenuTests : GameTest
 		Host.Load("MainMenuScene");
 		Host.Frame();
 		Assert.Equal(new[] { "getBanner MainMenu", "logScreen MainMenu", "getInterestitial MainMenu" }, MelrovikAds.calls);
+		Find("MainMenu").transform.SendMessage("OnApplicationPause", true);
+		Find("MainMenu").transform.SendMessage("OnApplicationPause", false);
+		Assert.Equal(2, MelrovikAds.calls.Count(c => c == "onApplicationPause"));
 	}
 
 	[Fact]
@@ -158,7 +162,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void LockedDialogClosesOnOkAndQuitReachesTheAdSdk()
+	public void LockedDialogClosesOnOkAndQuitAndPauseReachTheAdSdk()
 	{
 		Host.Load("LevelSelection");
 		Host.Frame();
@@ -166,6 +170,9 @@ public class MenuTests : GameTest
 		dialog.SetActive(true);
 		Scenes.Click(Find("OK"));
 		Assert.False(dialog.activeSelf);
+		Find("LevelSelection").transform.SendMessage("OnApplicationPause", true);
+		Find("LevelSelection").transform.SendMessage("OnApplicationPause", false);
+		Assert.Equal(2, MelrovikAds.calls.Count(c => c == "onApplicationPause"));
 		Host.Quit();
 		Assert.Contains("onApplicationQuit", MelrovikAds.calls);
 	}
