@@ -54,8 +54,7 @@ public class CrocodileBehaviour : MonoBehaviour {
 			}
 			Invoke("BiteAgain",4);
 		}
-		// Dist>10 adds nothing here, because Dist>50 already implies it.
-		if(Dist>10 && Dist>50){
+		if(Dist>10 && Dist<50){
 			gameObject.animation.Play("run");
 		}
 		if(isDeerRun){

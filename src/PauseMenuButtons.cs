@@ -64,13 +64,14 @@ public class PauseMenuButtons : MonoBehaviour
         mAudioScript.playButtonClickSound();
     }
     /// <summary>
-    /// Reloads the current scene by index. Score and pause are reset first because statics persist
+    /// Reloads the current scene by index. The level state is reset first because statics persist
     /// across loads.
     /// </summary>
     void restartUpClickListener(GameObject sender)
     {
         StaticVariables.score = 0;
         StaticVariables.game_Pause = false;
+        StaticVariables.resetValues();
         PauseObj.SetActive(false);
         Controls.SetActive(true);
         Application.LoadLevel(Application.loadedLevel);

@@ -88,9 +88,9 @@ public class PlayerJoyStick : MonoBehaviour
             //watch our touch
             if (isJoyStickTouched && Input.touchCount > 0)
             {
-                // This checks the first touch. Leaving the left quarter of the screen releases the
+                // This checks the watched touch. Leaving the left quarter of the screen releases the
                 // stick and plays idle.
-                if (Input.GetTouch(0).position.x < Screen.width / 4)
+                if (Input.GetTouch(touchToWatch).position.x < Screen.width / 4)
                 {
                     joyTrans.position = moveJoyStick();
                     moveHorseWithRotation();

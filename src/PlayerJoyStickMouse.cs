@@ -74,9 +74,8 @@ public class PlayerJoyStickMouse : MonoBehaviour
                         fingerId = Input.GetTouch(i).fingerId;
                     }
                 }
-                // Only a canceled phase of the tracked finger resets here. Ended touches are
-                // dropped by the per-frame reset above.
-                if (Input.GetTouch(i).phase == TouchPhase.Canceled)
+                // A canceled or ended phase of the tracked finger resets here.
+                if (Input.GetTouch(i).phase == TouchPhase.Canceled || Input.GetTouch(i).phase == TouchPhase.Ended)
                 {
                     if (Input.GetTouch(i).fingerId == fingerId)
                     {

@@ -49,10 +49,8 @@ public class SmoothRotation : MonoBehaviour {
 				}
 				if(RandomAttack==3)
 				{
-					// Case 3 also keeps secondone set, so the 20 and -30 pulls both apply every
-					// frame.
 					firstone=false;
-					secondone=true;
+					secondone=false;
 					thirdone=true;
 					forthone=false;
 					fiveone=false;

@@ -61,6 +61,12 @@ public class CreatureTests : GameTest
 		Host.Frame();
 		Assert.Equal(new Vector3(0.1f, 0.15f, 0), stick.transform.position);
 		Assert.True(player.animation.IsPlaying("idle"));
+		var at = player.position;
+		Input.touches.Add(new Touch { position = new Vector2(800, 100), phase = TouchPhase.Stationary, fingerId = 1 });
+		Input.touches.Add(new Touch { position = new Vector2(136, 126), phase = TouchPhase.Moved });
+		Host.Run(0.5f);
+		Assert.NotEqual(at, player.position);
+		Input.touches.Clear();
 		Scenes.Click(joy.SpeedButton);
 		Assert.False(joy.SpeedButton.activeSelf);
 		Host.Run(3);
@@ -90,6 +96,10 @@ public class CreatureTests : GameTest
 		Host.Run(0.5f);
 		Assert.InRange(player.eulerAngles.y, 1, 180);
 		Assert.InRange(Vector3.Dot(player.position - before, player.forward), 0.3f, 0.4f);
+		Input.touches[0] = new Touch { position = new Vector2(136, 126), phase = TouchPhase.Ended };
+		Host.Frame();
+		Assert.Equal(new Vector3(0.1f, 0.15f, 0), stick.transform.position);
+		Assert.True(player.animation.IsPlaying("idle"));
 	}
 
 	[Fact]
@@ -98,6 +108,7 @@ public class CreatureTests : GameTest
 		var m = Hunt();
 		var c = Beast<CrocodileBehaviour>(m, 12, "idle", "run", "attack", "death");
 		Host.Frame();
+		Assert.True(c.animation.IsPlaying("run"));
 		Assert.Equal(c.EnemyHuntPos.position, c.GetComponent<NavMeshAgent>().destination);
 		Host.Run(1);
 		Assert.True(Playing("EnemyAttackClip"));

@@ -115,8 +115,12 @@ public class LevelTests : GameTest
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(m.PauseObject.activeSelf);
 		Assert.True(m.Controls.activeSelf);
+		StaticVariables.NoofAnimalsDied = 1;
+		StaticVariables.mHealth = 0;
 		Scenes.Click(m.PauseButton);
 		Scenes.Click(Find("PauseRestart"));
+		Assert.Equal(0, StaticVariables.NoofAnimalsDied);
+		Assert.Equal(5000, StaticVariables.mHealth);
 		Assert.False(m);
 		Assert.Equal("Level1", Application.loadedLevelName);
 		Host.Frame();

@@ -19,7 +19,7 @@ public class ViewTests : GameTest
 	}
 
 	[Fact]
-	public void PitchEasesDownWithoutTouchAndTakesOneOfFiveTargetsWithIt()
+	public void PitchEasesDownWithoutTouchAndReachesEachOfFiveTargetsWithIt()
 	{
 		Scenes.Obj("GeneralAttack").AddComponent<AudioSource>().clip = new AudioClip("GeneralAttack", 1);
 		var cam = Scenes.Obj("Cam").transform;
@@ -29,13 +29,21 @@ public class ViewTests : GameTest
 		Assert.InRange(cam.eulerAngles.x, 5, 15);
 		Assert.True(Find("GeneralAttack").audio.isPlaying);
 		StaticVariables.istouch = true;
-		var targets = new[] { 30, 20, -5.6f, -45, 45 };
-		for (int pick = 0; pick < 4; pick++)
+		var targets = new[] { 30, 20, -30, -45, 45 };
+		var reached = new HashSet<float>();
+		float last = float.NaN;
+		for (int frame = 0; frame < 10000 && reached.Count < 5; frame++)
 		{
-			Host.Run(2);
+			Host.Frame();
 			float x = cam.eulerAngles.x > 180 ? cam.eulerAngles.x - 360 : cam.eulerAngles.x;
-			Assert.Contains(targets, t => System.Math.Abs(t - x) < 1.5f);
+			if (System.Math.Abs(x - last) < 0.05f)
+			{
+				Assert.Contains(targets, t => System.Math.Abs(t - x) < 1.5f);
+				reached.Add(targets.First(t => System.Math.Abs(t - x) < 1.5f));
+			}
+			last = x;
 		}
+		Assert.Equal(5, reached.Count);
 	}
 
 	[Fact]
