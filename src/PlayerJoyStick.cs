@@ -205,7 +205,7 @@ public class PlayerJoyStick : MonoBehaviour
         MelrovikAds.onApplicationQuit();
     }
 
-    void onApplicationPause(bool isPaused)
+    void OnApplicationPause(bool isPaused)
     {
         MelrovikAds.onApplicationPause(isPaused);
     }

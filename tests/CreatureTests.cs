@@ -71,6 +71,8 @@ public class CreatureTests : GameTest
 		Assert.False(joy.SpeedButton.activeSelf);
 		Host.Run(3);
 		Assert.True(joy.SpeedButton.activeSelf);
+		stick.transform.SendMessage("OnApplicationPause", true);
+		Assert.Contains("onApplicationPause", GssAdSdk.MelrovikAds.calls);
 	}
 
 	[Fact]
