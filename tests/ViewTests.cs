@@ -37,10 +37,7 @@ public class ViewTests : GameTest
 			Host.Frame();
 			float x = cam.eulerAngles.x > 180 ? cam.eulerAngles.x - 360 : cam.eulerAngles.x;
 			if (System.Math.Abs(x - last) < 0.05f)
-			{
-				Assert.Contains(targets, t => System.Math.Abs(t - x) < 1.5f);
-				reached.Add(targets.First(t => System.Math.Abs(t - x) < 1.5f));
-			}
+				reached.Add(Assert.Single(targets.Where(t => System.Math.Abs(t - x) < 1.5f)));
 			last = x;
 		}
 		Assert.Equal(5, reached.Count);
