@@ -22,7 +22,7 @@ public class ElephantBehavior : MonoBehaviour {
 
 	void Update () {
 		float Dist=Vector3.Distance(Source.transform.position, gameObject.transform.position);
-		if(Source.animation.IsPlaying("attackNail")&& isDeerDeath){
+		if(Source.animation.IsPlaying("attackNail")&& isDeerDeath && Health>0){
 			isDeerDeath=false;
 			Health=Health-25;
 			if(Health<=0){
@@ -31,10 +31,11 @@ public class ElephantBehavior : MonoBehaviour {
 				InitializeDeath();
 			}
 		}
-		// Within 8 units it turns to the player and attacks every frame, which keeps restarting
-		// the attack clip.
+		// Within 8 units it turns to the player and, while alive, attacks every frame, which keeps
+		// restarting the attack clip.
 		if(Dist<8f){
 			iTween.LookTo(gameObject, Source.transform.position, 2);
+			if(Health>0)
 			gameObject.animation.Play("TuskComboAttack");
 		}
 		// The waitingHealth gate lets the tusk attack cost the player 10 health once per 5

@@ -26,7 +26,7 @@ public class ElephantBehavior1 : MonoBehaviour {
 
 	void Update () {
 		float Dist=Vector3.Distance(Source.transform.position, gameObject.transform.position);
-		if(Source.animation.IsPlaying("attackNail")&& isDeerDeath){
+		if(Source.animation.IsPlaying("attackNail")&& isDeerDeath && !DeathTrue){
 			isDeerDeath=false;
 			Health=Health-25;
 			if(Health<=0){

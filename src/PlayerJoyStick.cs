@@ -17,6 +17,7 @@ public class PlayerJoyStick : MonoBehaviour
     /// -1 means no touch is being watched.
     /// </summary>
     int touchToWatch = -1;
+    int fingerToWatch;
 
     float playerSpeed;
     Vector3 joystickOrigionalpos;
@@ -71,6 +72,7 @@ public class PlayerJoyStick : MonoBehaviour
                         {
                             isJoyStickTouched = true;
                             touchToWatch = i;
+                            fingerToWatch = Input.GetTouch(i).fingerId;
                             break;
                         }
                     }
@@ -88,9 +90,18 @@ public class PlayerJoyStick : MonoBehaviour
             //watch our touch
             if (isJoyStickTouched && Input.touchCount > 0)
             {
-                // This checks the watched touch. Leaving the left quarter of the screen releases the
+                // The watched touch is found again by its finger, as its index shifts when an earlier
+                // finger lifts. Leaving the left quarter of the screen, or lifting it, releases the
                 // stick and plays idle.
-                if (Input.GetTouch(touchToWatch).position.x < Screen.width / 4)
+                touchToWatch = -1;
+                for (int i = 0; i < Input.touchCount; i++)
+                {
+                    if (Input.GetTouch(i).fingerId == fingerToWatch)
+                    {
+                        touchToWatch = i;
+                    }
+                }
+                if (touchToWatch >= 0 && Input.GetTouch(touchToWatch).position.x < Screen.width / 4)
                 {
                     joyTrans.position = moveJoyStick();
                     moveHorseWithRotation();

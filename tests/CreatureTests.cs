@@ -66,6 +66,10 @@ public class CreatureTests : GameTest
 		Input.touches.Add(new Touch { position = new Vector2(136, 126), phase = TouchPhase.Moved });
 		Host.Run(0.5f);
 		Assert.NotEqual(at, player.position);
+		Input.touches.RemoveAt(0);
+		at = player.position;
+		Host.Run(0.5f);
+		Assert.NotEqual(at, player.position);
 		Input.touches.Clear();
 		Scenes.Click(joy.SpeedButton);
 		Assert.False(joy.SpeedButton.activeSelf);
@@ -191,6 +195,14 @@ public class CreatureTests : GameTest
 		Assert.NotNull(Find("Blood(Clone)"));
 		Host.Run(1);
 		Assert.Null(Find("Blood(Clone)"));
+		Assert.Equal(4990, StaticVariables.mHealth);
+		m.Player.transform.position = new Vector3(0, 0, -20);
+		Host.Frame();
+		m.Player.transform.position = Vector3.zero;
+		Host.Frame();
+		m.Player.animation.Play("attackNail");
+		Host.Frame();
+		Assert.Equal(1, StaticVariables.NoofAnimalsDied);
 		Assert.True(e);
 		Host.Run(2);
 		Assert.False(e);
@@ -217,6 +229,10 @@ public class CreatureTests : GameTest
 		Assert.True(Playing("SnakeDeathClip"));
 		Assert.True(e.animation.IsPlaying("death"));
 		Assert.Equal(4960, StaticVariables.mHealth);
+		Host.Run(3.1f);
+		m.Player.animation.Play("attackNail");
+		Host.Frame();
+		Assert.Equal(1, StaticVariables.NoofAnimalsDied);
 	}
 
 	[Fact]
