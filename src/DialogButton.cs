@@ -209,12 +209,10 @@ public class DialogButton : MonoBehaviour {
                                 iTween.ScaleTo(transform.gameObject, iTween.Hash("x", px, "y", py, "time", 0.4f,"easetype", iTween.EaseType.easeOutElastic));
                                 if (this.hasTexture)
                                     this.render.sprite = this.texture1;
-							}
-							// On mouse release the up event fires even when disabled, unlike the
-							// touch path, which skips it.
 							if (this.TouchUp_Click_Event != null)
 							{
 								this.TouchUp_Click_Event(this.transform.gameObject);
+							}
 							}
                         }
                         this.selected = null;

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+// Place the script in the Camera-Control group in the component menu
+[AddComponentMenu("Camera-Control/Smooth Follow")]
 public class SmoothFollowCSharp : MonoBehaviour
 {
     public Transform target;
@@ -8,8 +10,6 @@ public class SmoothFollowCSharp : MonoBehaviour
     public float heightDamping = 2f;
     public float rotationDamping = 3f;
 
-    // Place the script in the Camera-Control group in the component menu
-    [AddComponentMenu("Camera-Control/Smooth Follow")]
     void Start()
     {
 
@@ -22,7 +22,8 @@ public class SmoothFollowCSharp : MonoBehaviour
     void LateUpdate()
     {
         // Re-found by the CameraPivot tag every frame, overriding any target set in the inspector.
-        target = GameObject.FindWithTag("CameraPivot").transform;
+        var pivot = GameObject.FindWithTag("CameraPivot");
+        target = pivot ? pivot.transform : null;
         if (!target)
             return;
 

@@ -77,9 +77,8 @@ public class SmoothRotation : MonoBehaviour {
 		// chosen target still pulls against it.
 		if (!StaticVariables.istouch)
 		{
-			if(StaticVariables.soundsEnabled)
+			if(StaticVariables.soundsEnabled && !GameObject.Find("GeneralAttack").audio.isPlaying)
 			{
-				// Play is called again on every frame this branch runs.
 				GameObject.Find("GeneralAttack").audio.Play();
 			}
 			Vector3 euler = transform.eulerAngles;
@@ -90,7 +89,7 @@ public class SmoothRotation : MonoBehaviour {
 		}
 		if(firstone)
 		{
-			if(StaticVariables.soundsEnabled)
+			if(StaticVariables.soundsEnabled && !GameObject.Find("GeneralAttack").audio.isPlaying)
 			{
 				GameObject.Find("GeneralAttack").audio.Play();
 			}
@@ -106,7 +105,7 @@ public class SmoothRotation : MonoBehaviour {
 		}
 		if(thirdone)
 		{
-			if(StaticVariables.soundsEnabled)
+			if(StaticVariables.soundsEnabled && !GameObject.Find("GeneralAttack").audio.isPlaying)
 			{
 				GameObject.Find("GeneralAttack").audio.Play();
 			}
@@ -116,7 +115,7 @@ public class SmoothRotation : MonoBehaviour {
 		}
 		if(forthone)
 		{
-			if(StaticVariables.soundsEnabled)
+			if(StaticVariables.soundsEnabled && !GameObject.Find("GeneralAttack").audio.isPlaying)
 			{
 				GameObject.Find("GeneralAttack").audio.Play();
 			}

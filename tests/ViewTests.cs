@@ -16,18 +16,21 @@ public class ViewTests : GameTest
 		var cam = Find("Main Camera").transform;
 		Assert.True(Vector3.Distance(new Vector3(4, 1.5f, 10), cam.position) < 0.05f);
 		Assert.True(Vector3.Dot(cam.forward, (player.position - cam.position).normalized) > 0.999f);
+		Find("CameraPivot").SetActive(false);
+		Host.Frame();
 	}
 
 	[Fact]
 	public void PitchEasesDownWithoutTouchAndReachesEachOfFiveTargetsWithIt()
 	{
-		Scenes.Obj("GeneralAttack").AddComponent<AudioSource>().clip = new AudioClip("GeneralAttack", 1);
+		Scenes.Obj("GeneralAttack").AddComponent<AudioSource>().clip = new AudioClip("GeneralAttack", 5);
 		var cam = Scenes.Obj("Cam").transform;
 		cam.eulerAngles = new Vector3(40, 0, 0);
 		cam.gameObject.AddComponent<SmoothRotation>();
 		Host.Run(3);
 		Assert.InRange(cam.eulerAngles.x, 5, 15);
 		Assert.True(Find("GeneralAttack").audio.isPlaying);
+		Assert.True(Find("GeneralAttack").audio.time > 2);
 		StaticVariables.istouch = true;
 		var targets = new[] { 30, 20, -30, -45, 45 };
 		var reached = new HashSet<float>();
@@ -93,6 +96,9 @@ public class ViewTests : GameTest
 		Host.Run(0.5f);
 		Assert.Equal(1.1852f, b.transform.localScale.x, 3);
 		Assert.Same(d.texture1, b.GetComponent<SpriteRenderer>().sprite);
+		d.SetDisable(true);
+		Scenes.Click(b);
+		d.SetDisable(false);
 		Application.platform = RuntimePlatform.Android;
 		var at = Find("HudCamera").camera.WorldToScreenPoint(b.transform.position);
 		foreach (var phase in new[] { TouchPhase.Began, TouchPhase.Ended })

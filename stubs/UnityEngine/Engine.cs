@@ -252,6 +252,7 @@ namespace UnityEngine
 		public void Play() { if (clip != null) started = Time.real; }
 		public void Stop() { started = -1; }
 		public bool isPlaying { get { return started >= 0 && (loop || Time.real - started < clip.length); } }
+		public float time { get { return started < 0 ? 0 : Time.real - started; } }
 	}
 
 	public class Texture : Object { }
