@@ -130,7 +130,7 @@ public class AudioScript : MonoBehaviour {
 				}
 			}
 		}
-		else if(animation == -2){
+		if(animation == -2){
 			bgMusicAudioSource.Stop();
 		}
 	}

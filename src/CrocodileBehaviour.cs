@@ -144,8 +144,8 @@ public class CrocodileBehaviour : MonoBehaviour {
 	}
 
 	IEnumerator Normalizing () {
-		StaticVariables.isDeathAppear=false;
 		yield return new WaitForSeconds(Source.animation["attack"].length);
+		StaticVariables.isDeathAppear=false;
 		Time.timeScale=1;
 		Skip.SetActive(false);
 		Bars.SetActive(true);

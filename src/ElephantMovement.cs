@@ -152,8 +152,8 @@ public class ElephantMovement : MonoBehaviour {
 	}
 
 	IEnumerator Normalizing () {
-		StaticVariables.isDeathAppear=false;
 		yield return new WaitForSeconds(Player.animation["attack"].length);
+		StaticVariables.isDeathAppear=false;
 		Time.timeScale=1;
 		Skip.SetActive(false);
 		Bars.SetActive(true);

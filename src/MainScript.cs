@@ -192,8 +192,9 @@ public class MainScript : MonoBehaviour {
 		GameObject.Find ("HudCamera").audio.Stop ();
 		if(onetimeSound == true){
 			onetimeSound = false;
+			if(StaticVariables.soundsEnabled == true){
 			GameObject.Find ("LevelSuccess").audio.Play ();
-			
+			}
 		}
 		ObjSuccess.SetActive(true);
 	}
