@@ -180,14 +180,19 @@ public class CreatureTests : GameTest
 		Host.Frame();
 		Assert.Equal(4990, StaticVariables.mHealth);
 		Assert.True(e.animation.IsPlaying("TuskComboAttack"));
-		for (int hit = 0; hit < 4; hit++)
+		// The player leaves the trigger, comes back in and claws.
+		void Claw()
 		{
 			m.Player.transform.position = new Vector3(0, 0, -20);
 			Host.Frame();
 			m.Player.transform.position = Vector3.zero;
 			Host.Frame();
-			Assert.Null(Find("Blood(Clone)"));
 			m.Player.animation.Play("attackNail");
+		}
+		for (int hit = 0; hit < 4; hit++)
+		{
+			Claw();
+			Assert.Null(Find("Blood(Clone)"));
 			Host.Run(1.1f);
 		}
 		Assert.Equal(4990, StaticVariables.mHealth);
@@ -196,11 +201,7 @@ public class CreatureTests : GameTest
 		Host.Run(1);
 		Assert.Null(Find("Blood(Clone)"));
 		Assert.Equal(4990, StaticVariables.mHealth);
-		m.Player.transform.position = new Vector3(0, 0, -20);
-		Host.Frame();
-		m.Player.transform.position = Vector3.zero;
-		Host.Frame();
-		m.Player.animation.Play("attackNail");
+		Claw();
 		Host.Frame();
 		Assert.Equal(1, StaticVariables.NoofAnimalsDied);
 		Assert.True(e);
