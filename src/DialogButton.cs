@@ -181,7 +181,7 @@ public class DialogButton : MonoBehaviour {
                     }
 				// While held over the same button it stays pressed; otherwise it scales back but
 				// stays selected until release.
-				if (Input.GetMouseButton(0) && ((bool)this.selected && !this.disabled))
+				if (Input.GetMouseButton(0) && (this.selected && !this.disabled))
 				{
                         RaycastHit hit;
                         if (Physics.Raycast(ray, out hit, 100f) && this.selected == hit.collider.transform)
@@ -199,7 +199,7 @@ public class DialogButton : MonoBehaviour {
                         }
                     }
                     // back to normal texture.
-				else if (Input.GetMouseButtonUp(0) && ((bool)this.selected))
+				else if (Input.GetMouseButtonUp(0) && this.selected)
 				{
                         if (this.isTouchDown)
                         {
@@ -224,7 +224,7 @@ public class DialogButton : MonoBehaviour {
         {
             // Builds a GUI-space rect with y flipped from the bottom; Utils.getX/getY scale the
             // sprite size.
-            return new Rect((float)cam.WorldToScreenPoint(transform.position).x - Utils.getX(render.sprite.rect.width) / 2, (float)Screen.height - (float)cam.WorldToScreenPoint(transform.position).y - Utils.getY(render.sprite.rect.height) / 2,
+            return new Rect(cam.WorldToScreenPoint(transform.position).x - Utils.getX(render.sprite.rect.width) / 2, Screen.height - cam.WorldToScreenPoint(transform.position).y - Utils.getY(render.sprite.rect.height) / 2,
 		                Utils.getX(render.sprite.textureRect.width), Utils.getY(render.sprite.textureRect.height));
 		}
 

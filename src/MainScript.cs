@@ -43,48 +43,48 @@ public class MainScript : MonoBehaviour {
 			if(StaticVariables.SnakeID==1) {
 				// Snake1 is replaced by its first child, which holds the renderer; the skin is
 				// then set from Resources by SnakeID.
-				Snake1 = (GameObject)Snake1.transform.GetChild (0).gameObject;
+				Snake1 = Snake1.transform.GetChild (0).gameObject;
 				Snake1.transform.renderer.material.mainTexture = (Texture) Resources.Load("snake", typeof(Texture));		
 			}
 			
 			if(StaticVariables.SnakeID==2) {
 				
-				Snake1 = (GameObject)Snake1.transform.GetChild (0).gameObject;
+				Snake1 = Snake1.transform.GetChild (0).gameObject;
 				Snake1.transform.renderer.material.mainTexture = (Texture) Resources.Load("Cobra_01", typeof(Texture));		
 			}
 			
 			if(StaticVariables.SnakeID==3) {
 				
-				Snake1 = (GameObject)Snake1.transform.GetChild (0).gameObject;
+				Snake1 = Snake1.transform.GetChild (0).gameObject;
 				Snake1.transform.renderer.material.mainTexture = (Texture) Resources.Load("snake_texture_01", typeof(Texture));		
 			} }
 		
 		if(Application.loadedLevelName == "Level4" || Application.loadedLevelName == "Level5" || Application.loadedLevelName == "Level6" || Application.loadedLevelName == "Level7") {
 			
 			if(StaticVariables.SnakeID==1) {
-				Snake1 = (GameObject)Snake1.transform.GetChild (0).gameObject;
+				Snake1 = Snake1.transform.GetChild (0).gameObject;
 				Snake1.transform.renderer.material.mainTexture = (Texture) Resources.Load("snake", typeof(Texture));	
 				
-				SnakePar1 = (GameObject)SnakePar1.transform.GetChild (0).gameObject;
+				SnakePar1 = SnakePar1.transform.GetChild (0).gameObject;
 				SnakePar1.transform.renderer.material.mainTexture = (Texture) Resources.Load("snake", typeof(Texture));	
 				
 			}
 			
 			if(StaticVariables.SnakeID==2) {
 				
-				Snake1 = (GameObject)Snake1.transform.GetChild (0).gameObject;
+				Snake1 = Snake1.transform.GetChild (0).gameObject;
 				Snake1.transform.renderer.material.mainTexture = (Texture) Resources.Load("Cobra_01", typeof(Texture));		
 				
-				SnakePar1 = (GameObject)SnakePar1.transform.GetChild (0).gameObject;
+				SnakePar1 = SnakePar1.transform.GetChild (0).gameObject;
 				SnakePar1.transform.renderer.material.mainTexture = (Texture) Resources.Load("Cobra_01", typeof(Texture));	
 			}
 			
 			if(StaticVariables.SnakeID==3) {
 				
-				Snake1 = (GameObject)Snake1.transform.GetChild (0).gameObject;
+				Snake1 = Snake1.transform.GetChild (0).gameObject;
 				Snake1.transform.renderer.material.mainTexture = (Texture) Resources.Load("snake_texture_01", typeof(Texture));		
 				
-				SnakePar1 = (GameObject)SnakePar1.transform.GetChild (0).gameObject;
+				SnakePar1 = SnakePar1.transform.GetChild (0).gameObject;
 				SnakePar1.transform.renderer.material.mainTexture = (Texture) Resources.Load("snake_texture_01", typeof(Texture));	
 			}
 		}
