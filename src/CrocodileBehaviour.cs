@@ -64,8 +64,7 @@ public class CrocodileBehaviour : MonoBehaviour {
 			isDeerDeath=false;
 			// Starts at 200 and loses 100 per hit, so the health bar goes 1.0, 0.5, 0 on scale x.
 			Health=Health-100;
-			float f=Health;
-			f=f/200.0f;
+			float f=Health/200.0f;
 			if(f<0.0f){
 				Red.SetActive(false);
 			}

@@ -232,12 +232,9 @@ public class DialogButton : MonoBehaviour {
 		float currentWidth=Screen.width;
 		float currentHeight=Screen.height;
 		float localScaleX=this.transform.localScale.x;
-		float localScaleY=this.transform.localScale.y;
 		// Example: at 1280x720 (ratio 1.778) and scale 1, x becomes 1*640/960*1.778 = 1.185, so
 		// width follows the aspect ratio relative to 3:2.
 		float newScaleX=((localScaleX*DefaultScreenHeight)/DefaultScreenWidth)*(currentWidth/currentHeight);
-		// newScaleY is computed but only the x scale is applied.
-		float newScaleY=((localScaleY*DefaultScreenWidth)/DefaultScreenHeight)*(currentWidth/currentHeight);
 		if(MultiresScale){
 			transform.localScale=new Vector3(newScaleX,transform.localScale.y,transform.localScale.z);
 		}

@@ -74,10 +74,9 @@ public class ElephantMovement : MonoBehaviour {
 			isDeerDeath=false;
 			Health=Health-HealthDecrement;
 			print ("Health :  "+Health);
-			float f=Health;
 			// The bar scales by Health/2000, so starting from 200 it shows at most 0.1 wide;
 			// HealthDecrement sets how many hits are needed.
-			f=f/2000.0f;
+			float f=Health/2000.0f;
 			if(f<0.0f){
 				Red.SetActive(false);
 			}

@@ -15,15 +15,12 @@ public class HealthLook : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		float rotX = mainCamera.transform.localEulerAngles.y-camX;
-		
 		// Billboards the bar toward the camera every frame.
 		transform.LookAt(mainCamera.transform);
-		float CamDistMeasure = sizeOffset;
 		float dist = (Camera.main.transform.position - transform.position).magnitude;
 		// Scale grows with camera distance so the bar keeps a steady on-screen size; at distance
 		// 20 and sizeOffset 10 the scale is 2.
-		transform.localScale = new Vector3(dist/CamDistMeasure,dist/CamDistMeasure,dist/CamDistMeasure);
+		transform.localScale = new Vector3(dist/sizeOffset,dist/sizeOffset,dist/sizeOffset);
 		// Keeps the bar yOffset above the root's first child, following its height.
 		float yPos = transform.root.GetChild(0).localPosition.y+yOffset;
 		

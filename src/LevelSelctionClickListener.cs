@@ -16,7 +16,6 @@ public class LevelSelctionClickListener : MonoBehaviour
 	void Start () {
 		mAudioScript = GameObject.Find("HudCamera").GetComponent<AudioScript>();
 		mAudioScript.playMusic(-1);
-		int cad = PlayerPrefs.GetInt("cad");
 		
 		OK.GetComponent<DialogButton>().TouchDown_Click_Event+=okClickEvent;
 		OK.GetComponent<DialogButton>().TouchUp_Click_Event+=okUpClickEvent;

@@ -181,8 +181,7 @@ public class MainScript : MonoBehaviour {
 		
 		// Clamped at 0 so the display never turns negative.
 		if(TargetTime <0) { TargetTime = 0; }
-		string timeString = ToHoursMinutesSeconds(TargetTime);
-		TimeText.text = timeString.ToString();
+		TimeText.text = ToHoursMinutesSeconds(TargetTime);
 		}
 	}
 	IEnumerator WaitAttackAnim()
@@ -219,13 +218,9 @@ public class MainScript : MonoBehaviour {
 	{
 	
 		float delta = seconds % 60.0f;  
-		float v = delta * 1000.0f;  
-		v %= 100;  
 		int mins = ((int) seconds) / 60;  
-		int hours = (mins / 60);  
 		
-		string seperator = " ";  
-		seperator = ":";  
+		string seperator = ":";  
 		
 		return (ToDualDigit(mins) + seperator+ ToDualDigit((int) delta));  
 	}
@@ -233,13 +228,8 @@ public class MainScript : MonoBehaviour {
 	{
 		
 		float delta = seconds % 60.0f;  
-		float v = delta * 1000.0f;  
-		v %= 100;  
 		int mins = ((int) seconds) / 60;  
-		int hours = (mins / 60);  
 		
-		string seperator = " ";  
-		seperator = ":";  
 		if(!ToDualDigit((int) delta).Equals("00"))  
 		return (ToDualDigit(mins) + " Min, "+ ToDualDigit((int) delta)+ " Sec");  
 		else

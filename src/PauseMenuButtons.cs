@@ -89,7 +89,6 @@ public class PauseMenuButtons : MonoBehaviour
     {
         Time.timeScale = 1;
         StaticVariables.game_Pause = false;
-        int isSoundOn = PlayerPrefs.GetInt("sound");
 
         PauseObj.SetActive(false);
         Controls.SetActive(true);
