@@ -77,60 +77,60 @@ public class AudioScript : MonoBehaviour {
 	/// music, -2 stop music. Other codes do nothing. Most skip if already playing; 2 and -1
 	/// restart.
 	/// </summary>
-	public void playMusic(int animation){
+	public void playMusic(int sound){
 		if(StaticVariables.soundsEnabled == true){
-			if(animation == 0){
+			if(sound == 0){
 				if(!SnakeAttackSource.isPlaying){
 					SnakeAttackSource.Play();
 				}		
-			}else if(animation == 1){
+			}else if(sound == 1){
 				if(!EnemyAttackSource.isPlaying){
 					EnemyAttackSource.Play();
 				}	
-			}else if(animation == 3){
+			}else if(sound == 3){
 				if(!LevelCompleteSource.isPlaying){
 					LevelCompleteSource.Play();
 				}	
-			}else if(animation == 4){
+			}else if(sound == 4){
 				if(!LevelFailSource.isPlaying){
 					LevelFailSource.Play();
 				}	
-			}else if(animation == 2){
+			}else if(sound == 2){
 					eatingSource.Play();
-			}else if(animation == -1){
+			}else if(sound == -1){
 					bgMusicAudioSource.Play();
-			}else if(animation == 6){
+			}else if(sound == 6){
 				if(!smallAttackSource.isPlaying){
 					smallAttackSource.Play();
 				}
-			}else if(animation == 7){
+			}else if(sound == 7){
 				if(!runSource.isPlaying){
 					runSource.Play();
 				}
-			}else if(animation == 8){
+			}else if(sound == 8){
 				if(!waterSplashSource.isPlaying){
 					waterSplashSource.Play();
 				}
-			}else if(animation == 9){
+			}else if(sound == 9){
 				if(!crashSource.isPlaying){
 					crashSource.Play();
 				}
-			}else if(animation == 11){
+			}else if(sound == 11){
 				if(!EnemyDeathSource.isPlaying){
 					EnemyDeathSource.Play();
 				}
 			}
-			else if(animation == 12){
+			else if(sound == 12){
 				if(!SnakeDeathSource.isPlaying){
 					SnakeDeathSource.Play();
 				}
-			} else if(animation == 13){
+			} else if(sound == 13){
 				if(!ElephantSource.isPlaying){
 					ElephantSource.Play();
 				}
 			}
 		}
-		if(animation == -2){
+		if(sound == -2){
 			bgMusicAudioSource.Stop();
 		}
 	}

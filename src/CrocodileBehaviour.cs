@@ -10,8 +10,8 @@ public class CrocodileBehaviour : MonoBehaviour {
 	public GameObject Source;
 	private bool oneTimeAttack=true;
 	private bool isBite=true;
-	private bool isDeerDeath;
-	private bool isDeerRun;
+	private bool canTakeHit;
+	private bool isChasing;
 	private bool oneDeath=true;
 	private bool waitingHealth=true;
 	public GameObject Red;
@@ -39,10 +39,10 @@ public class CrocodileBehaviour : MonoBehaviour {
 		float Dist=Vector3.Distance(Source.transform.position, gameObject.transform.position);
 		if(Dist<50)
 		{
-			isDeerRun=true;
+			isChasing=true;
 		}
 		else{
-			isDeerRun=false;
+			isChasing=false;
 		}
 		// The 4 second Invoke reopens isBite, so a bite and its sound happen at most once per 4
 		// seconds.
@@ -57,11 +57,11 @@ public class CrocodileBehaviour : MonoBehaviour {
 		if(Dist>10 && Dist<50){
 			gameObject.animation.Play("run");
 		}
-		if(isDeerRun){
+		if(isChasing){
 			gameObject.GetComponent<NavMeshAgent>().destination = EnemyHuntPos.position;
 		}
-		if(Source.animation.IsPlaying("attack")&& isDeerDeath){
-			isDeerDeath=false;
+		if(Source.animation.IsPlaying("attack")&& canTakeHit){
+			canTakeHit=false;
 			// Starts at 200 and loses 100 per hit, so the health bar goes 1.0, 0.5, 0 on scale x.
 			Health=Health-100;
 			float f=Health/200.0f;
@@ -97,19 +97,19 @@ public class CrocodileBehaviour : MonoBehaviour {
 
 	void OnTriggerEnter (Collider other) {
 		if(other.collider.tag=="Player"){
-			isDeerDeath=true;
+			canTakeHit=true;
 
 		}
 	}
 
 	/// <summary>
-	/// Re-arms isDeerDeath every 5 seconds while the player stays inside, so repeated attacks keep
+	/// Re-arms canTakeHit every 5 seconds while the player stays inside, so repeated attacks keep
 	/// registering without leaving and re-entering.
 	/// </summary>
 	void OnTriggerStay (Collider other) {
 		if(other.collider.tag=="Player" && oneTimeAttack){
 			oneTimeAttack=false;
-			isDeerDeath=true;
+			canTakeHit=true;
 			Invoke("AgainAttack",5f);
 		}
 	}
@@ -120,7 +120,7 @@ public class CrocodileBehaviour : MonoBehaviour {
 	
 	void OnTriggerExit (Collider other) {
 		if(other.collider.tag=="Player"){
-			isDeerDeath=false;
+			canTakeHit=false;
 			gameObject.animation.Play("idle");
 		}
 	}

@@ -13,7 +13,7 @@ public class ElephantBehavior : MonoBehaviour {
 	public GameObject AttackButton;
 	public GameObject Bars;
 	int Health=100;
-	bool isDeerDeath;
+	bool canTakeHit;
 	private bool waitingHealth=true;
 
 	void Start () {
@@ -22,8 +22,8 @@ public class ElephantBehavior : MonoBehaviour {
 
 	void Update () {
 		float Dist=Vector3.Distance(Source.transform.position, gameObject.transform.position);
-		if(Source.animation.IsPlaying("attackNail")&& isDeerDeath && Health>0){
-			isDeerDeath=false;
+		if(Source.animation.IsPlaying("attackNail")&& canTakeHit && Health>0){
+			canTakeHit=false;
 			Health=Health-25;
 			if(Health<=0){
 				Health=0;
@@ -53,23 +53,23 @@ public class ElephantBehavior : MonoBehaviour {
 
 	void OnTriggerEnter (Collider other) {
 		if(other.collider.tag=="Player"){
-			isDeerDeath=true;
+			canTakeHit=true;
 		}
 	}
 
 	void OnTriggerExit (Collider other) {
 		if(other.collider.tag=="Player"){
 			gameObject.animation.Play("idle");
-			isDeerDeath=false;
+			canTakeHit=false;
 		}
 	}
 
 	void InitializeDeath () {
 		Handheld.Vibrate();
 		StaticVariables.NoofAnimalsDied++;
-		GameObject SWorm=(GameObject)Instantiate(Resources.Load("Blood"),gameObject.transform.position,gameObject.transform.rotation);
+		GameObject blood=(GameObject)Instantiate(Resources.Load("Blood"),gameObject.transform.position,gameObject.transform.rotation);
 		// The blood effect is removed after 2 seconds; the elephant itself after 4.
-		Destroy(SWorm, 2);
+		Destroy(blood, 2);
 		gameObject.animation.Play("death");
 		StartCoroutine(Normalizing());
 		Destroy(gameObject, 4f);

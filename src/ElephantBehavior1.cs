@@ -13,7 +13,7 @@ public class ElephantBehavior1 : MonoBehaviour {
 	public GameObject AttackButton;
 	public GameObject Bars;
 	int Health=100;
-	bool isDeerDeath;
+	bool canTakeHit;
 	bool oneTimeAttack=true;
 	private bool waitingHealth=true;
 	private AudioScript mAudioScript;
@@ -26,8 +26,8 @@ public class ElephantBehavior1 : MonoBehaviour {
 
 	void Update () {
 		float Dist=Vector3.Distance(Source.transform.position, gameObject.transform.position);
-		if(Source.animation.IsPlaying("attackNail")&& isDeerDeath && !DeathTrue){
-			isDeerDeath=false;
+		if(Source.animation.IsPlaying("attackNail")&& canTakeHit && !DeathTrue){
+			canTakeHit=false;
 			Health=Health-25;
 			if(Health<=0){
 				DeathTrue=true;
@@ -55,7 +55,7 @@ public class ElephantBehavior1 : MonoBehaviour {
 
 	void OnTriggerEnter (Collider other) {
 		if(other.collider.tag=="Player"){
-			isDeerDeath=true;
+			canTakeHit=true;
 		}
 	}
 	/// <summary>
@@ -65,7 +65,7 @@ public class ElephantBehavior1 : MonoBehaviour {
 	void OnTriggerStay (Collider other) {
 		if(other.collider.tag=="Player" && oneTimeAttack){
 			oneTimeAttack=false;
-			isDeerDeath=true;
+			canTakeHit=true;
 			Invoke("AgainAttack",3f);
 		}
 	}
@@ -78,7 +78,7 @@ public class ElephantBehavior1 : MonoBehaviour {
 		// After death, leaving the trigger does not switch the death clip to idle.
 		if(other.collider.tag=="Player" && !DeathTrue){
 			gameObject.animation.Play("idle");
-			isDeerDeath=false;
+			canTakeHit=false;
 		}
 	}
 

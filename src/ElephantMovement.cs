@@ -18,8 +18,8 @@ public class ElephantMovement : MonoBehaviour {
 	public GameObject Skip;
 	private bool oneTimeAttack=true;
 	private bool isBite=true;
-	private bool isDeerDeath;
-	private bool isDeerRun;
+	private bool canTakeHit;
+	private bool isChasing;
 	private bool oneDeath=true;
 	private bool waitingHealth=true;
 	float Health=200.0f;
@@ -45,10 +45,10 @@ public class ElephantMovement : MonoBehaviour {
 		CameraPos=GameObject.FindGameObjectWithTag("SideCameraPos");
 		EnemyHuntPos=GameObject.FindWithTag("HuntPos").transform;
 		float Dist=Vector3.Distance(Player.transform.position, gameObject.transform.position);
-		// isDeerRun is never reset, so once the player comes within 20 units the chase lasts until
+		// isChasing is never reset, so once the player comes within 20 units the chase lasts until
 		// death.
 		if(Dist<20){
-			isDeerRun=true;
+			isChasing=true;
 		}
 		if(Dist<=5 && isBite){
 			isBite=false;
@@ -63,15 +63,15 @@ public class ElephantMovement : MonoBehaviour {
 			// The bite window reopens after 1 second and BiteAgain hides the trail again.
 			Invoke("BiteAgain",1.0f);
 	    }
-		if(isDeerRun){
+		if(isChasing){
 			gameObject.GetComponent<NavMeshAgent>().destination = EnemyHuntPos.position;
 			if(!nowalk){
 				gameObject.animation.Play("run");
 			}
 			noidle=false;
 		}
-		if(Player.animation.IsPlaying("attack")&& isDeerDeath){
-			isDeerDeath=false;
+		if(Player.animation.IsPlaying("attack")&& canTakeHit){
+			canTakeHit=false;
 			Health=Health-HealthDecrement;
 			print ("Health :  "+Health);
 			// The bar scales by Health/2000, so starting from 200 it shows at most 0.1 wide;
@@ -107,14 +107,14 @@ public class ElephantMovement : MonoBehaviour {
 
 	void OnTriggerEnter (Collider other) {
 		if(other.collider.tag=="Player"){
-			isDeerDeath=true;
+			canTakeHit=true;
 		}
 	}
 	
 	void OnTriggerStay (Collider other) {
 		if(other.collider.tag=="Player" && oneTimeAttack){
 			oneTimeAttack=false;
-			isDeerDeath=true;
+			canTakeHit=true;
 			Invoke("AgainAttack",3f);
 		}
 	}
@@ -125,7 +125,7 @@ public class ElephantMovement : MonoBehaviour {
 
 	void OnTriggerExit (Collider other) {
 		if(other.collider.tag=="Player" && !DeathTrue){
-			isDeerDeath=false;
+			canTakeHit=false;
 			gameObject.animation.Play("run");
 		}
 	}

@@ -133,12 +133,12 @@ public class MainScript : MonoBehaviour {
 		{
 			TimePause = true;
 			//Success
-			int a = PlayerPrefs.GetInt("SelectedLevel")+1;
+			int nextLevel = PlayerPrefs.GetInt("SelectedLevel")+1;
 			int MyUnlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
 			// Unlocks the next level, capped at 7 and never lowering the stored count.
-			if(a <= 7 && MyUnlockedLevels < a)
+			if(nextLevel <= 7 && MyUnlockedLevels < nextLevel)
 			{
-				PlayerPrefs.SetInt("UnlockedLevels",a);
+				PlayerPrefs.SetInt("UnlockedLevels",nextLevel);
 			}
 			// isGameWin makes the log and interstitial fire once, though this block runs every
 			// frame after a win.

@@ -104,7 +104,7 @@ public class PlayerJoyStick : MonoBehaviour
                 if (touchToWatch >= 0 && Input.GetTouch(touchToWatch).position.x < Screen.width / 4)
                 {
                     joyTrans.position = moveJoyStick();
-                    moveHorseWithRotation();
+                    movePlayerWithRotation();
 
                 }
                 else
@@ -148,7 +148,7 @@ public class PlayerJoyStick : MonoBehaviour
         // (0.2, 0.15) give an offset of 0.1, clamped to 0.05, so the knob sits at (0.15, 0.15).
         Vector3 tempPos = Vector3.ClampMagnitude(new Vector3(inputx - joystickOrigionalpos.x, inputy - joystickOrigionalpos.y, 0), maxJoyDelta) + joystickOrigionalpos;
         // Screen vertical offset goes to x, negated, and horizontal offset goes to z.
-        // moveHorseWithRotation reads z as turn and x as forward.
+        // movePlayerWithRotation reads z as turn and x as forward.
         joyDelta = new Vector3(-1 * (tempPos.y - joystickOrigionalpos.y), 0, (tempPos.x - joystickOrigionalpos.x));
 
         distanceSpeed = Vector3.Distance(tempPos, joystickOrigionalpos);
@@ -201,7 +201,7 @@ public class PlayerJoyStick : MonoBehaviour
 
 
 
-    public void moveHorseWithRotation()
+    public void movePlayerWithRotation()
     {
 
         // Turn is per frame, not scaled by deltaTime. For example, z 0.05 and speed 3 give 0.05 *

@@ -115,7 +115,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
             if (Input.mousePosition.x < Screen.width / 4)
             {
                 joyTrans.position = moveJoyStick();
-                moveHorseWithRotation();
+                movePlayerWithRotation();
             }
             else
             {
@@ -187,7 +187,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
         player.animation.Play(AnimationClipsWalk[animIndexX]);
     }
 
-    public void moveHorseWithRotation()
+    public void movePlayerWithRotation()
     {
         // Turn is per frame, not scaled by deltaTime. For example, z 0.05 and speed 3 give 1.5 per
         // frame.
