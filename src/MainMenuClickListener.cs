@@ -46,7 +46,7 @@ public class MainMenuClickListener :GSSNetworkHandlerDelegate{
 			// The network handler calls back into NetworkCallSuccess or NetworkCallFailure, which
 			// both start the SDK.
 			NetworkHandler mNetworkHandler = new NetworkHandler(this);
-			MelrovikAds.setConfig(false, "com.landatro.snake.chase.attack.simulator",
+			MelrovikAds.setConfig(false, AdNetworkID_Android.PACKAGE_NAME,
 			                      "Snake Chase Attack Simulator", "1", mNetworkHandler);
 			
 		}
